@@ -1,0 +1,44 @@
+using UnityEngine;
+
+public class bl_RandomBot : MonoBehaviour
+{
+    NavMeshAgent m_Agent;
+    [SerializeField] float Radius = 50;
+
+    void FixedUpdate()
+    {
+        // A new destination is picked only when the agent has no path.
+        if (!Agent.hasPath)
+        {
+            //RANDOM POSITION FOR BOT
+            RandomBot();
+        }
+    }
+
+    void RandomBot()
+    {
+        Vector3 finalPosition = Random.insideUnitSphere * Radius;
+        finalPosition += transform.position;
+        NavMeshHit Hit;
+        // The random point lies within Radius of the bot; sampling moves it to the nearest navmesh
+        // point within 75 units.
+        NavMesh.SamplePosition(finalPosition, out Hit, 75, 1);
+        Vector3 position = Hit.position;
+        Agent.SetDestination(position);
+    }
+
+    /// <summary>
+    /// Looks up the component on first use and caches it.
+    /// </summary>
+    NavMeshAgent Agent
+    {
+        get
+        {
+            if(m_Agent == null)
+            {
+                m_Agent = GetComponent<NavMeshAgent>();
+            }
+            return m_Agent;
+        }
+    }
+}

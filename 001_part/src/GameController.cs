@@ -167,8 +167,10 @@ public class GameController : MonoBehaviour {
 	
 	public void HideSteering()
 	{
-		
-		
+		foreach(GameObject g in ControlsUi)
+		{
+			g.SetActive(false);
+		}
 	}
 	
 	
@@ -183,7 +185,7 @@ public class GameController : MonoBehaviour {
 		isGameover=true;
 		GetComponent<AudioSource>().Stop();
 		gameObject.GetComponent<AudioSource>().Stop();
-		// Freezes play; OnRestartClick and OnMenuClick set it back to 1 before loading a scene.
+		// Freezes play; OnRestartClick, OnMenuClick and OnNextClick set it back to 1 before loading a scene.
 		Time.timeScale= 0;
 		
 		if(PlayerPrefs.GetInt("RemoveAds")==0)
@@ -313,6 +315,7 @@ public class GameController : MonoBehaviour {
 		
 		foreach(GameObject g in BtnCarControls)
 		{
+			g.SetActive(false);
 		}
 		
 		
@@ -322,6 +325,7 @@ public class GameController : MonoBehaviour {
 	{
 		foreach (GameObject g in BtnCarControls)
 		{
+			g.SetActive(true);
 		}
 	}
 	
@@ -330,9 +334,7 @@ public class GameController : MonoBehaviour {
 		
 		for(int i=0;i<2;i++)
 		{
-		
-			
-			
+			UiItems[i].SetActive(false);
 		}
 		
 	}
@@ -340,19 +342,20 @@ public class GameController : MonoBehaviour {
 	void ShowUiItems()
 	{
 		for (int i =0; i < 2; i++) {
-			
-			
+			UiItems[i].SetActive(true);
 		}
 	}
 	
 	public void HideBasicUI()
 	{
-		
+		HideCarControls();
+		HideUiItems();
 	}
 	
 	public void ShowBasicUI()
 	{
-		
+		ShowCarControls();
+		ShowUiItems();
 	}
 	
 	
@@ -403,6 +406,8 @@ public class GameController : MonoBehaviour {
 		GetComponent<AudioSource>().PlayOneShot(TouchSound);
 		
 		PlayerPrefs.SetInt("CurrentLevel",PlayerPrefs.GetInt("CurrentLevel")+1);
+		
+		Time.timeScale=1;
 		
 		// Reloads the same scene; Start reads the incremented CurrentLevel.
 		Application.LoadLevel(Application.loadedLevel);

@@ -61,6 +61,7 @@ public class TimeBombBlast : MonoBehaviour {
 				a_s.PlayOneShot(blast_sound);
 				Explosion.SetActive(true);
 				blast = 1;
+				ragdollObj.SetActive(true);
 				playerBody.SetActive(false);
 			}
 		BombDialogue.SetActive(false);

@@ -26,6 +26,10 @@ public class bl_CreateItemExample : MonoBehaviour
         {
             MiniMap.DoHitEffect();
         }
+        if (Input.GetMouseButtonDown(0))
+        {
+            CreateItem();
+        }
     }
 
     void CreateItem()

@@ -64,13 +64,14 @@ namespace UnityEngine
 	{
 		public bool isGrounded;
 
-		// A move into a solid collider keeps its height; grounded is a solid collider just below.
+		// A move that ends inside a solid collider stands on its top; grounded is a solid collider just below.
 		public void Move(Vector3 motion)
 		{
 			transform.position += motion;
-			if (Physics.Solid(this, 0))
-				transform.position -= new Vector3(0, motion.y, 0);
-			isGrounded = Physics.Solid(this, -0.05f);
+			Collider under = Physics.Solid(this, 0);
+			if (under != null)
+				transform.position += new Vector3(0, under.Max().y - Min().y, 0);
+			isGrounded = Physics.Solid(this, -0.05f) != null;
 		}
 	}
 
@@ -111,7 +112,7 @@ namespace UnityEngine
 
 		static List<Collider> All() => GameObject.scene.SelectMany(g => g.components.OfType<Collider>()).Where(c => c.Live).ToList();
 
-		internal static bool Solid(Collider c, float dy) => All().Any(o => o != c && !o.isTrigger && c.Overlaps(o, dy));
+		internal static Collider Solid(Collider c, float dy) => All().FirstOrDefault(o => o != c && !o.isTrigger && c.Overlaps(o, dy));
 
 		/// <summary>The nearest hit among active colliders, skipping one that holds the ray's origin.</summary>
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity)

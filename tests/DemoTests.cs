@@ -133,15 +133,17 @@ public class DemoTests : SceneTest
 		RewindDemoScene demo = LoadRewindDemo();
 		Transform unit = GameObject.Find("Unit").transform;
 		// A 0.1 s wait of the floats' coroutine ends on the sixth 0.02 s frame.
-		Frames(50);
+		Key(KeyCode.R);
+		Frames(48);
 		Assert.Equal((4.02f, 0.8f, 99.2f), (unit.position.x, RewindManager.MyRewindFloat[0], RewindManager.MyRewindFloat[1]), new FloatsNear());
 		Input.Press(KeyCode.S);
 		Frames(25);
-		Assert.True(RewindManager.RewindStarted);
+		Assert.True(RewindManager.RewindStarted && RewindManager.MyRewindBool[1]);
 		Assert.Equal((3.54f, 0.4f, 99.6f), (unit.position.x, RewindManager.MyRewindFloat[0], RewindManager.MyRewindFloat[1]), new FloatsNear());
 		Frames(26);
 		Assert.False(RewindManager.RewindStarted);
 		Assert.Equal((3.02f, 0f, 100f), (unit.position.x, RewindManager.MyRewindFloat[0], RewindManager.MyRewindFloat[1]), new FloatsNear());
+		Assert.Equal(new[] { true, false }, RewindManager.MyRewindBool);
 		Input.Release(KeyCode.S);
 	}
 

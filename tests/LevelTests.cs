@@ -69,6 +69,7 @@ public class LevelTests : SceneTest
 	public void LevelStartShowsNumberCountdownAndNameArt()
 	{
 		GoogleAnalytics.instance.sent.Clear();
+		MoPubAds.bannerHidden = false;
 		PlayerPrefs.SetInt("CurrentLevel", 3);
 		LoadLevel1();
 		Assert.True(MoPubAds.bannerHidden);

@@ -18,8 +18,9 @@ namespace UnityEngine
 
 		internal bool Overlaps(Collider o, float dy = 0)
 		{
+			Vector3 lo = Min(dy), hi = Max(dy), otherLo = o.Min(), otherHi = o.Max();
 			for (int i = 0; i < 3; i++)
-				if (Min(dy)[i] >= o.Max()[i] || o.Min()[i] >= Max(dy)[i])
+				if (lo[i] >= otherHi[i] || otherLo[i] >= hi[i])
 					return false;
 			return true;
 		}
@@ -28,9 +29,10 @@ namespace UnityEngine
 		internal bool Hit(Ray ray, out float distance)
 		{
 			float near = 0, far = float.PositiveInfinity;
+			Vector3 min = Min(), max = Max();
 			for (int i = 0; i < 3; i++)
 			{
-				float o = ray.origin[i], d = ray.direction[i], lo = Min()[i], hi = Max()[i];
+				float o = ray.origin[i], d = ray.direction[i], lo = min[i], hi = max[i];
 				if (MathF.Abs(d) < 1e-6f)
 				{
 					if (o < lo || o > hi)
@@ -46,8 +48,9 @@ namespace UnityEngine
 
 		internal bool Holds(Vector3 p)
 		{
+			Vector3 lo = Min(), hi = Max();
 			for (int i = 0; i < 3; i++)
-				if (p[i] < Min()[i] || p[i] > Max()[i])
+				if (p[i] < lo[i] || p[i] > hi[i])
 					return false;
 			return true;
 		}

@@ -196,6 +196,8 @@ namespace UnityEngine
 	{
 		public float speed = 3.5f;
 		public bool hasPath { get; private set; }
+		// Paths are computed at once here, so none is ever pending.
+		public bool pathPending => false;
 		public Vector3 destination { get; private set; }
 
 		public bool SetDestination(Vector3 target)

@@ -31,12 +31,13 @@ public class DemoTests : SceneTest
 	}
 
 	[Fact]
-	public void ObjectShakeSetsItsXEachFrame()
+	public void ObjectShakeSwingsItsXWithTime()
 	{
 		GameObject sign = Make("Sign", 5, 2, 3);
 		sign.AddComponent<ObjectShake>();
-		Frames(2);
-		Assert.Equal(new Vector3(Mathf.Sin(0.09f * 0.02f), 2, 3), sign.transform.localPosition);
+		Time.time = 0;
+		Frames(500);
+		Assert.Equal((0.78f, 2, 3), (sign.transform.localPosition.x, sign.transform.localPosition.y, sign.transform.localPosition.z), new FloatsNear());
 	}
 
 	static GameObject Hidden(GameObject g)

@@ -157,14 +157,15 @@ public class PoliceTests : SceneTest
 		police.Fire();
 		Frames(1);
 		Assert.Equal("isfire+fire", Flags(police));
-		// The walk and run flags are set on every other frame: startWalk and startRun clear on the frames
-		// between.
+		// The walk and run flags hold on every frame while the stick stays in the band.
 		left.Drag(new Vector3(0, 0.5f));
 		Frames(49);
 		Assert.Equal("iswalk", Flags(police));
 		Assert.Equal(1.96f, man.position.z, 0.01f);
 		left.Drag(new Vector3(0, 1));
-		Frames(51);
+		Frames(50);
+		Assert.Equal("isrun+steps", Flags(police));
+		Frames(1);
 		Assert.Equal("isrun+steps", Flags(police));
 		Assert.Equal(6.856f, man.position.z, 0.01f);
 		left.Drag(new Vector3(0, -1));

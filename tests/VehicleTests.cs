@@ -243,7 +243,7 @@ public class VehicleTests : SceneTest
 		Make("Tyre2").transform.parent = trailer.Wheels.transform;
 		trailer.wh = Make("Wheel").AddComponent<WheelCollider>();
 		trailer.wh.rpm = 10;
-		Frames(3);
+		Frames(25);
 		Assert.All(new[] { 0, 1 }, i => Assert.Equal(-0.5f, trailer.Wheels.transform.GetChild(i).forward.y, 3));
 	}
 
@@ -264,7 +264,7 @@ public class VehicleTests : SceneTest
 			w.whels[i] = Make("Wheel").transform;
 			w.whels[i].gameObject.AddComponent<WheelCollider>().rpm = 10;
 		}
-		w.fdisk = new[] { w.tyres[2], w.tyres[3] };
+		w.fdisk = new[] { Make("Disk").transform, Make("Disk").transform };
 		GameObject button = Box("Race", 0, 0, 10, 2, 2, 0.1f);
 		Input.mousePosition = new Vector3(Screen.width / 2, Screen.height / 2);
 		WheelCollider front = w.whels[2].GetComponent<WheelCollider>();
@@ -273,10 +273,15 @@ public class VehicleTests : SceneTest
 		Assert.Equal(w.Center_of_Mass, car.GetComponent<Rigidbody>().centerOfMass);
 		Assert.Equal(-0.052f, w.tyres[0].forward.y, 3);
 		Touch(button, "rightsteering");
+		Frames(1);
 		Assert.Equal(6f, front.steerAngle);
+		Assert.Equal(0.105f, w.fdisk[0].forward.x, 3);
+		Input.mousePosition = Vector3.zero;
 		Input.Release(KeyCode.Mouse0);
 		Frames(1);
 		Assert.Equal((0f, 10f), (front.steerAngle, front.motorTorque));
+		Assert.Equal(Vector3.forward, w.fdisk[0].forward);
+		Input.mousePosition = new Vector3(Screen.width / 2, Screen.height / 2);
 		Touch(button, "leftsteering");
 		Assert.Equal(-6f, front.steerAngle);
 		Touch(button, "Brake");

@@ -9,8 +9,8 @@ public class ObjectShake : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-    // Sets local x from the sine of a very small value taken from this frame's delta time, so x
-    // stays close to zero; y and z are kept as they are.
-    transform.localPosition = new Vector3(Mathf.Sin(0.09f * Time.deltaTime), transform.localPosition.y, transform.localPosition.z);
+    // Sets local x from the sine of the running time, so x swings between -1 and 1; y and z are
+    // kept as they are.
+    transform.localPosition = new Vector3(Mathf.Sin(0.09f * Time.time), transform.localPosition.y, transform.localPosition.z);
     }
 }

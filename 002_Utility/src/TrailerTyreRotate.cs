@@ -21,9 +21,8 @@ public class TrailerTyreRotate : MonoBehaviour {
 		
 		foreach(Transform tyre in tyres)
 		{
-			// Every tyre follows one collider's rpm as degrees per frame, so the spin speed
-			// depends on frame rate.
-			tyre.Rotate(wh.rpm,0,0);
+			// Every tyre follows one collider's rpm: 6 degrees per second for each rpm.
+			tyre.Rotate(wh.rpm * 6 * Time.deltaTime,0,0);
 		}
 	}
 }

@@ -7,8 +7,8 @@ public class bl_RandomBot : MonoBehaviour
 
     void FixedUpdate()
     {
-        // A new destination is picked only when the agent has no path.
-        if (!Agent.hasPath)
+        // A new destination is picked only when the agent has no path and none is being computed.
+        if (!Agent.hasPath && !Agent.pathPending)
         {
             //RANDOM POSITION FOR BOT
             RandomBot();
@@ -21,10 +21,12 @@ public class bl_RandomBot : MonoBehaviour
         finalPosition += transform.position;
         NavMeshHit Hit;
         // The random point lies within Radius of the bot; sampling moves it to the nearest navmesh
-        // point within 75 units.
-        NavMesh.SamplePosition(finalPosition, out Hit, 75, 1);
-        Vector3 position = Hit.position;
-        Agent.SetDestination(position);
+        // point within 75 units, and with none there the bot tries again next step.
+        if (NavMesh.SamplePosition(finalPosition, out Hit, 75, 1))
+        {
+            Vector3 position = Hit.position;
+            Agent.SetDestination(position);
+        }
     }
 
     /// <summary>

@@ -62,17 +62,17 @@ public class policemanBehaviour : MonoBehaviour
 			if(!startWalk){
                 fireBtn.SetActive(false);
                 startWalk = true;
-				isWalk = true;
 			}
+			isWalk = true;
 			transform.Translate(Vector3.forward * Time.deltaTime * 2);
 		}else if(leftStick.y >= 0.7){
 			if(!startRun){
                 fireBtn.SetActive(false);
                 a_s.enabled = true;
 				Debug.Log("running");
-				isRun= true;
 				startRun = true;
 			}
+			isRun= true;
 			transform.Translate(Vector3.forward * Time.deltaTime * 4.8f);
 		}
 		if(leftStick.y <= -1){
@@ -139,7 +139,7 @@ public class policemanBehaviour : MonoBehaviour
 	/// This only sets a flag for the next Update.
 	/// </summary>
 	public void Fire(){
-		transform.Rotate(transform.rotation.x, transform.rotation.y+1, transform.rotation.z);
+		transform.Rotate(0, 1, 0);
 		isFire = true;
 	}
 

@@ -71,17 +71,16 @@ public class wheels : MonoBehaviour {
 						}					
 						
 			        }
-				
+				}
+			}
 		        
-			                // Release clears steering only; gas stays latched until Brake is
-			                // pressed.
+			                // Release clears steering only, wherever the pointer is; gas stays
+			                // latched until Brake is pressed.
 			                if (   Input.GetMouseButtonUp(0))
 				        {
 					        rightmove = false;
 					        leftmove = false;
 				        }
-				}
-			}
 	
 
 		// Without gas all four wheels get full brake torque every frame, so the car never coasts.
@@ -120,27 +119,27 @@ public class wheels : MonoBehaviour {
         	
 
 		// Colliders 2 and 3 are the steered pair, with fdisk[0] and fdisk[1] as their visuals.
-		// Rotate is relative, so a held turn adds 6 degrees to the disk every frame, and the
-		// straight case adds nothing.
+		// Rotate is relative, so each disk turns by the change from the last steer angle: it holds
+		// 6 degrees on a held turn and comes back straight when steering ends.
 		if (leftmove)
 		{
+            fdisk[0].Rotate(0, -6f - GetCollider(2).steerAngle, 0);
+            fdisk[1].Rotate(0, -6f - GetCollider(3).steerAngle, 0);
             GetCollider(2).steerAngle = -6f;
             GetCollider(3).steerAngle = -6f;
-            fdisk[0].Rotate(0, GetCollider(2).steerAngle, 0);
-            fdisk[1].Rotate(0, GetCollider(3).steerAngle, 0);
 		}
         else if (rightmove)
         {
+            fdisk[0].Rotate(0f, 6f - GetCollider(2).steerAngle, 0f);
+            fdisk[1].Rotate(0,  6f - GetCollider(3).steerAngle, 0f);
             GetCollider(2).steerAngle = 6f;
             GetCollider(3).steerAngle = 6f;
-            fdisk[0].Rotate(0f, GetCollider(2).steerAngle, 0f);
-            fdisk[1].Rotate(0,  GetCollider(3).steerAngle, 0f);
         }
         else
-        {   GetCollider(2).steerAngle = 0f;
+        {   fdisk[0].Rotate(0, -GetCollider(2).steerAngle, 0);
+            fdisk[1].Rotate(0, -GetCollider(3).steerAngle, 0);
+            GetCollider(2).steerAngle = 0f;
             GetCollider(3).steerAngle = 0f;
-			fdisk[0].Rotate(0, GetCollider(2).steerAngle, 0);
-            fdisk[1].Rotate(0, GetCollider(3).steerAngle, 0);
         }
 	}
 	

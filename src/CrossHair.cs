@@ -118,9 +118,9 @@ public class CrossHair : MonoBehaviour {
 		// Integer division: a 1080-wide screen with a 64-wide texture gives 540 - 32 = 508.
 		float posX=Screen.width/2-crosshair.width/2;
 		
-		float poxY=Screen.height/2-crosshair.height/2;
+		float posY=Screen.height/2-crosshair.height/2;
 		
-		GUI.DrawTexture(new Rect(posX,poxY,crosshair.width,crosshair.height),crosshair);
+		GUI.DrawTexture(new Rect(posX,posY,crosshair.width,crosshair.height),crosshair);
 		
 		
 		}

@@ -35,7 +35,7 @@ public class Timer : MonoBehaviour
 	
 	Text TMM;
 	
-	GameObject feul;
+	GameObject fuel;
 	
 	int lastchild;
 	
@@ -76,7 +76,7 @@ public class Timer : MonoBehaviour
 		
 		firstTime=true;
 				
-		feul=GameObject.Find("FuelBackground");
+		fuel=GameObject.Find("FuelBackground");
 		
 		
 		reset();

@@ -6,10 +6,6 @@ public class bl_CreateItemExample : MonoBehaviour
     bl_MMExampleManager exampler;
     bl_MiniMap MiniMap;
 
-    public bl_CreateItemExample()
-    {
-    }
-
     void Start()
     {
         exampler = GetComponent<bl_MMExampleManager>();

@@ -115,9 +115,7 @@ public class GameController : MonoBehaviour {
 		Sp=GameObject.Find("Names").GetComponent<SpriteRenderer>();
 		
 		 // Scene 3 loads the sprite "Names/l2".
-		 Sprite NumberMission=(Sprite)Resources.Load("Names/l"+(Application.loadedLevel-1),typeof(Sprite));
-		
-		Sp.sprite=NumberMission;
+		Sp.sprite=(Sprite)Resources.Load("Names/l"+(Application.loadedLevel-1),typeof(Sprite));
 			
 	}
 	

@@ -165,8 +165,7 @@ public class RewindDemoScene : MonoBehaviour
             if (!RewindManager.RewindStarted)
             {
                 // With int arguments the maximum is left out, so the wait is 2, 3, 4 or 5 seconds.
-                float waitTime = Random.Range(2, 6);
-                yield return new WaitForSeconds(waitTime);
+                yield return new WaitForSeconds(Random.Range(2, 6));
 
                 if (Random.Range(0, 2) == 0)
                 {

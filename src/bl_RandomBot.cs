@@ -24,8 +24,7 @@ public class bl_RandomBot : MonoBehaviour
         // point within 75 units, and with none there the bot tries again next step.
         if (NavMesh.SamplePosition(finalPosition, out Hit, 75, 1))
         {
-            Vector3 position = Hit.position;
-            Agent.SetDestination(position);
+            Agent.SetDestination(Hit.position);
         }
     }
 
